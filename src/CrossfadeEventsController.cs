@@ -286,12 +286,14 @@ public class CrossfadeEventsController : MonoBehaviour {
 			numChannelsToLerp = DataSavedManager.instance.GetMaxChannels();
 			
 			executingCrossfadeProgram = true;
-			// The fade restarts from the 0 end, with the next cue at 1.
-			sliderCrossfadeProgram.value = 0f;
 			
 			// directions
 			nextJumperValue = 1;
 			NextArrowIcons( nextJumperValue );
+			
+			// The fade restarts from the 0 end, with the next cue at 1. The next cue is set first,
+			// so the change this fires does not count as reaching it.
+			sliderCrossfadeProgram.value = 0f;
 			
 			
 			// Program Cues

@@ -17,6 +17,11 @@ public enum Type_Communication{
 	wifi,
 };
 
+public enum FileBrowserType{
+	File,
+	Directory
+};
+
 public enum Type_CurrentScreen{
 	directChannelManipulation,
 	crossfade,

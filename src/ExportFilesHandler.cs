@@ -3,7 +3,7 @@ using UnityEngine;
 public class ExportFilesHandler : MonoBehaviour {
 
 	public ModalWindow modalWindow;
-	public PUIFileBrowser filebrowser;
+	public FileBrowserMELROVO filebrowser;
 
 	public void ShowFileBrowser(){
 		filebrowser.SaveFile ("Export to console file", Application.persistentDataPath, "consoleData.txt", null, new System.Action<string>(GetBrowserResult));

@@ -106,6 +106,32 @@ public class FileBrowserMELROVO : MonoBehaviour {
 
     //ALPHA USED FOR THE FILES WHICH CANNOT BE SELECTED
     public float alpha = 0.2f;
+
+    /// <summary>
+    /// RECEIVES THE FULL PATH OF THE FILE ACCEPTED, OR AN EMPTY STRING ON EXIT
+    /// </summary>
+    System.Action<string> onDone;
+
+    /// <summary>
+    /// SHOWS THE BROWSER ON A FOLDER TO PICK A FILE TO OPEN
+    /// </summary>
+    public void OpenFile(string title, string folder, string[] extensions, System.Action<string> onDone)
+    {
+        SaveFile(title, folder, null, extensions, onDone);
+    }
+
+    /// <summary>
+    /// SHOWS THE BROWSER ON A FOLDER WITH A FILE NAME ALREADY CHOSEN
+    /// </summary>
+    public void SaveFile(string title, string folder, string defaultName, string[] extensions, System.Action<string> onDone)
+    {
+        this.onDone = onDone;
+        m_currentDirectory = folder;
+        directory.text = folder;
+        name_File = defaultName;
+        transform.parent.transform.parent.gameObject.SetActive(true);
+        Init(0);
+    }
     
     /// <summary>
     /// INIT FUNCTION WHICH WILL DEPEND ON WHICH BROWSER IS ACTIVATED
@@ -293,6 +319,7 @@ public class FileBrowserMELROVO : MonoBehaviour {
         // two levels above this one.
         DestroyButtons();
         transform.parent.transform.parent.gameObject.SetActive(false);
+        onDone(string.Empty);
     }
     
     /// <summary>
@@ -317,6 +344,7 @@ public class FileBrowserMELROVO : MonoBehaviour {
         }
         DestroyButtons();
         transform.parent.transform.parent.gameObject.SetActive(false);
+        onDone(Path.Combine(m_currentDirectory, name_File));
     }
     
     /// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class ImportFilesHandler : MonoBehaviour {
 
 	public GameObject pfImports;
-	public PUIFileBrowser fileBrowser;
+	public FileBrowserMELROVO fileBrowser;
 	public Transform tfContainer;
 	public GameObject mainScreenToShowOnLoad;
 	public GameObject loadShowsScreenToHide;

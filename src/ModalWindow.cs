@@ -27,7 +27,7 @@ public class ModalWindow : MonoBehaviour
 		textToShow.text = text;
 
 		// Any type other than Ok shows the OK/Cancel pair.
-		if (typeModal == Type_Modal.Ok) {
+		if (typeModal == Type_Modal.modalOk) {
 			goOk.SetActive (true);
 			goOkCancel.SetActive (false);
 		} else {

@@ -18,6 +18,7 @@ public class SliderItemController : MonoBehaviour
 		this.notifyOnChange = notifyOnChange;
 		this.sliderIndex = sliderIndex;
 		this.indexLabel.text = indexLabelText;
+		slider.value = value;
 	}
 
 	public void ToPreviousNextControlPopup()

@@ -169,7 +169,7 @@ public class SlidersController : MonoBehaviour {
 	{
 		// Hardware channels are one-based, so index 0 is sent as channel 1.
 		if (sendDataToHWIsEnabled) {
-			if (typeCommunication == Type_Communication.Bluetooth) {
+			if (typeCommunication == Type_Communication.bluetooth) {
 				sock.instance.enviarwifiDMX (sliderIndex + 1, newValue);
 			} else {
 				Debug.LogError ("ENVIO POR WIFI");
@@ -189,7 +189,7 @@ public class SlidersController : MonoBehaviour {
 		// which would otherwise send one message per channel.
 		sendDataToHWIsEnabled = false;
 
-		if (typeCommunication == Type_Communication.Bluetooth) {
+		if (typeCommunication == Type_Communication.bluetooth) {
 			sock.instance.Wifipanico();
 		} else {
 			sock.instance.Wifipanico();
@@ -217,7 +217,7 @@ public class SlidersController : MonoBehaviour {
 		// Same sequence as SendAllOffOrder, but drives every visible fader to 255.
 		sendDataToHWIsEnabled = false;
 
-		if (typeCommunication == Type_Communication.Bluetooth) {
+		if (typeCommunication == Type_Communication.bluetooth) {
 			sock.instance.Wififull ();
 		} else {
 			sock.instance.Wififull ();

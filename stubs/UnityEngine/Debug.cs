@@ -1,0 +1,18 @@
+// Stand-in for the Unity engine: not the engine, only the members this project calls.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message)
+		{
+			Console.Error.WriteLine(message);
+		}
+
+		public static void LogError(object message)
+		{
+			Console.Error.WriteLine(message);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for the Unity engine: not the engine, only the members this project calls.
+namespace UnityEngine
+{
+	public class Sprite : Object
+	{
+	}
+}

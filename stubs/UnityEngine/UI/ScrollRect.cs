@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine: not the engine, only the members this project calls.
+namespace UnityEngine.UI
+{
+	public class ScrollRect : MonoBehaviour
+	{
+		public float verticalNormalizedPosition;
+	}
+}
