@@ -3,16 +3,11 @@ namespace UnityEngine
 {
 	public class CanvasRenderer
 	{
-		float alpha = 1f;
-
+		/// <summary>
+		/// Nothing is drawn, so the alpha changes nothing.
+		/// </summary>
 		public void SetAlpha(float alpha)
 		{
-			this.alpha = alpha;
-		}
-
-		public float GetAlpha()
-		{
-			return alpha;
 		}
 	}
 }

@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public enum TouchScreenKeyboardType
 	{
-		Default,
 		ASCIICapable
 	}
 }

@@ -1,14 +1,10 @@
 // Stand-in for the Unity engine: not the engine, only the members this project calls.
-using System;
-
 namespace UnityEngine.UI
 {
 	public class Graphic : MonoBehaviour
 	{
 		public Color color = Color.white;
 
-		[NonSerialized] CanvasRenderer renderer;
-
-		public CanvasRenderer canvasRenderer { get { return renderer ?? (renderer = new CanvasRenderer()); } }
+		public CanvasRenderer canvasRenderer { get; } = new CanvasRenderer();
 	}
 }
