@@ -57,12 +57,23 @@ public class ShowsTests
 			console.NewShow("alpha");
 			console.Run("set Console/Faders/List/0/Slider 40", "Console/Groups SaveConfiguration", "Console/Cues SaveConfiguration");
 			console.Run("Console/Groups/List/0 RenameButtonClicked", "keyboard Wash");
+			console.Run("Console/Cues ConfigLoadInCrosfaderButtonClicked 0", "Console/Crossfade SaveConfiguration");
+			console.Run("Console/Range SnapValues", "set Console/Range/Top 300", "Console/Range CheckNeedsSave");
 
 			byte[] main = File.ReadAllBytes(Path.Combine(console.DataFolder, "alpha.foca"));
 			Assert.Equal(main, File.ReadAllBytes(Path.Combine(console.DataFolder, "security", "alpha.foca")));
 			Struct_DataToSave saved = console.ShowFile("alpha");
 			Assert.Equal("Wash", saved.savedConfigurationsGroups[0].configurationName);
 			Assert.Equal(40, saved.savedConfigurationsCues[0].dataArrayValue[0]);
+
+			console.Restart();
+			console.Run("Shows/List/0 OnClick");
+			string loaded = console.Run("show Console/Groups/List", "show Console/Cues/List", "Console/Crossfade SetActive true", "show Console/Crossfade/Programs", "Console/Range SetActive true", "show Console/Range");
+			Assert.Contains("Name \"Wash\"", loaded);
+			Assert.Contains("Name \"CUE 1\"", loaded);
+			Assert.Contains("Name \"CROSSFADE 1\"", loaded);
+			Assert.Contains("Top [300]", loaded);
+			Assert.Equal(300, console.Find("Console/Faders/List").transform.childCount);
 		}
 	}
 
