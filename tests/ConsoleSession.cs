@@ -95,6 +95,10 @@ public class ConsoleSession : IDisposable
 		catch (SocketException)
 		{
 		}
+		catch (NullReferenceException)
+		{
+			// Disposed before Receive was entered again: the client is gone.
+		}
 	}
 
 	public void Dispose()
