@@ -64,8 +64,9 @@ public class AllFocusToValueAndMemory : MonoBehaviour
 	{
 		this.notifyOnFinish = notifyOnFinish;
 		accumulatedTime = 0;
-		// Uses the saved array itself rather than a copy. SaveFocusState must have run first.
-		intensitiesToApply = savedIntensity ;
+		// Uses a copy of the saved array, so a later fade does not write into the saved state.
+		// SaveFocusState must have run first.
+		intensitiesToApply = (float[])savedIntensity.Clone() ;
 
 		currentIntensities = SlidersController.instance.GetAllSliderValues ();
 
@@ -107,9 +108,9 @@ public class AllFocusToValueAndMemory : MonoBehaviour
 		this.notifyOnFinish = notifyOnFinish;
 		accumulatedTime = 0;
 
-		intensitiesToApply = savedIntensity;
+		intensitiesToApply = (float[])savedIntensity.Clone();
 		currentIntensities = SlidersController.instance.GetAllSliderValues ();
-		// Writes through the shared array, so the saved state also gets 255 at this index.
+		// Writes into a copy, so the saved state keeps its own level at this index.
 		intensitiesToApply [specialFocusIndex] = 255;
 
 		this.enabled = true;

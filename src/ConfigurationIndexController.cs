@@ -37,6 +37,11 @@ public class ConfigurationIndexController : MonoBehaviour {
 		this.index = index;
 	}
 
+	public int GetIndex()
+	{
+		return index;
+	}
+
 	public string GetName()
 	{
 		return textName.text;

@@ -170,9 +170,9 @@ public class ConfigurationsController : MonoBehaviour {
 		// call the saving
 		slidersController.SaveDataInNewSlot();
 		
-		// The name is read after the save, from the last slot by the new count.
+		// The name and the slot are read after the save, from the last slot by the new count.
 		string configurationName = DataSavedManager.instance.GetConfigurationName( DataSavedManager.instance.GetConfigurationsAvailable() - 1 );
-		configurationIndexController[ configurationIndexController.Count - 1 ].SetConfig( configurationIndexController.Count - 1, configurationName, ConfigShowButtonClicked, null, ConfigRemoveButtonClicked, DataSavedManager.instance.SaveConfigurationName );
+		configurationIndexController[ configurationIndexController.Count - 1 ].SetConfig( DataSavedManager.instance.GetConfigurationsAvailable() - 1, configurationName, ConfigShowButtonClicked, null, ConfigRemoveButtonClicked, DataSavedManager.instance.SaveConfigurationName );
 
 		go.transform.localScale = Vector3.one;
 		GroupsScrollRect.verticalNormalizedPosition = 0f;
@@ -207,19 +207,20 @@ public class ConfigurationsController : MonoBehaviour {
         
         if ( DataSavedManager.instance.GetConfigurationsAvailable() > 0 ) {
             
-            // The same index names both the stored slot and the list place, so both are removed
-            // together.
+            // The index is the stored slot. On a later page, or after a save appended to the page,
+            // it differs from the button's place in the list, so the button is looked up by slot.
             DataSavedManager.instance.DeleteConfigurationByIndex( index );
+            int place = configurationIndexController.FindIndex( cic => cic.GetIndex() == index );
             
-            Destroy( configurationIndexController[index].gameObject );
+            Destroy( configurationIndexController[place].gameObject );
             
-            configurationIndexController.RemoveAt( index );
+            configurationIndexController.RemoveAt( place );
             
-            // The buttons after it are renumbered to their new places. Removing 2 of 5 turns 3 and
-            // 4 into 2 and 3.
-            for ( int i = DataSavedManager.instance.GetConfigurationsAvailable(), j = index; j < i; j++ ) {
+            // The listed slots after it move down by one. Removing slot 52 of a page listing 50 to
+            // 54 turns 53 and 54 into 52 and 53.
+            for ( int i = configurationIndexController.Count, j = place; j < i; j++ ) {
                 
-                configurationIndexController[j].SetNewIndex( j );
+                configurationIndexController[j].SetNewIndex( configurationIndexController[j].GetIndex() - 1 );
             }
         }
     }

@@ -150,7 +150,7 @@ public class CrossfadeEventsController : MonoBehaviour {
 			ConfigurationIndexController cIndexController = go.GetComponent< ConfigurationIndexController >();
 			configurationIndexControllerCUE.Add( cIndexController );
 			
-			cIndexController.SetConfig( indexCounter, cfData.cuesData[i].configurationName, CrossfadeCUELoadButtonClicked, null, CrossfadeCUERemoveButtonClicked, DataSavedManager.instance.SaveCrossfadeName );
+			cIndexController.SetConfig( indexCounter, cfData.cuesData[i].configurationName, CrossfadeCUELoadButtonClicked, null, CrossfadeCUERemoveButtonClicked, null );
 			cIndexController.CueInCrossfadeList();
 			
 			listOfCuesInCurrentCrossfade.Add( cfData.cuesData[i].dataArrayValue );

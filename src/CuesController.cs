@@ -143,7 +143,7 @@ public class CuesController : MonoBehaviour {
 				
 			// A button carries its slot number, but its place in the list counts from 0. Starting
 			// from 20 with 25 saved, slots 20 to 24 sit at places 0 to 4.
-			configurationIndexController[cachedIndex].SetConfig( i, configurationName, ConfigShowButtonClicked, null, ConfigRemoveButtonClicked, DataSavedManager.instance.SaveCUEName );
+			configurationIndexController[cachedIndex].SetConfig( i, configurationName, ConfigShowButtonClicked, ConfigLoadInCrosfaderButtonClicked, ConfigRemoveButtonClicked, DataSavedManager.instance.SaveCUEName );
 
 			cachedIndex++;
 		}
@@ -166,9 +166,9 @@ public class CuesController : MonoBehaviour {
 		// call the saving
 		slidersController.SaveDataInNewCUESlot();
 		
-		// The name is read after the save, from the last slot by the new count.
+		// The name and the slot are read after the save, from the last slot by the new count.
 		string configurationName = DataSavedManager.instance.GetCUEName( DataSavedManager.instance.GetCUESAvailable() - 1 );
-		configurationIndexController[ configurationIndexController.Count - 1 ].SetConfig( configurationIndexController.Count - 1, configurationName, ConfigShowButtonClicked, ConfigLoadInCrosfaderButtonClicked, ConfigRemoveButtonClicked, DataSavedManager.instance.SaveCUEName );
+		configurationIndexController[ configurationIndexController.Count - 1 ].SetConfig( DataSavedManager.instance.GetCUESAvailable() - 1, configurationName, ConfigShowButtonClicked, ConfigLoadInCrosfaderButtonClicked, ConfigRemoveButtonClicked, DataSavedManager.instance.SaveCUEName );
 
 		go.transform.localScale = Vector3.one;
 		CUESScrollRect.verticalNormalizedPosition = 0f;
@@ -205,19 +205,20 @@ public class CuesController : MonoBehaviour {
         
         if ( DataSavedManager.instance.GetCUESAvailable() > 0 ) {
             
-            // The same index names both the stored slot and the list place, so both are removed
-            // together.
+            // The index is the stored slot. On a later page, or after a save appended to the page,
+            // it differs from the button's place in the list, so the button is looked up by slot.
             DataSavedManager.instance.DeleteCUEByIndex( index );
-
-            Destroy( configurationIndexController[index].gameObject );
+            int place = configurationIndexController.FindIndex( cic => cic.GetIndex() == index );
             
-            configurationIndexController.RemoveAt( index );
+            Destroy( configurationIndexController[place].gameObject );
             
-            // The buttons after it are renumbered to their new places. Removing 2 of 5 turns 3 and
-            // 4 into 2 and 3.
-            for ( int i = DataSavedManager.instance.GetCUESAvailable(), j = index; j < i; j++ ) {
+            configurationIndexController.RemoveAt( place );
+            
+            // The listed slots after it move down by one. Removing slot 52 of a page listing 50 to
+            // 54 turns 53 and 54 into 52 and 53.
+            for ( int i = configurationIndexController.Count, j = place; j < i; j++ ) {
                 
-                configurationIndexController[j].SetNewIndex( j );
+                configurationIndexController[j].SetNewIndex( configurationIndexController[j].GetIndex() - 1 );
             }
         }
     }
@@ -240,11 +241,11 @@ public class CuesController : MonoBehaviour {
 		
         AudioSystem.instance.PlaySound(0);
         
-		// Appends every listed cue in list order, passing each place as the cue index. Three
-		// listed cues add cues 0, 1 and 2.
+		// Appends every listed cue in list order, passing each button's slot as the cue index. On
+		// the page from 50, the listed cues 50, 51 and 52 are added.
 		for ( int i = 0; i < configurationIndexController.Count; i++ ) {
 			
-			crossfadeEventsController.ConfigLoadInCrosfaderButtonClicked( i );
+			crossfadeEventsController.ConfigLoadInCrosfaderButtonClicked( configurationIndexController[i].GetIndex() );
 		}
 	}
 

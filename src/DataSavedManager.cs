@@ -552,7 +552,7 @@ public class DataSavedManager : MonoBehaviour {
                 byte[] objData = File.ReadAllBytes(Application.persistentDataPath + "/" + fileName + ".foca");
 
                         // Falls back to the security copy if the main file does not decode. If
-                        // that copy is missing, the previous in-memory data stays.
+                        // that copy is missing, the load fails and the previous in-memory data stays.
                         try
                         {
                             dataToSave = (Struct_DataToSave)NetDataConversor.BytesToObj(objData);
@@ -563,6 +563,10 @@ public class DataSavedManager : MonoBehaviour {
                             {
                                 objData = File.ReadAllBytes(Application.persistentDataPath + "/security/" + fileName + ".foca");
                                 dataToSave = (Struct_DataToSave)NetDataConversor.BytesToObj(objData);
+                            }
+                            else
+                            {
+                                return false;
                             }
                         }
 
@@ -575,7 +579,8 @@ public class DataSavedManager : MonoBehaviour {
 		        inputFieldMaxViewChannelsTop.text = dataToSave.viewMaxChannelsTop.ToString();
                 returnValue = true;
             }
-		// False only when the main file is missing. The security copy alone is not tried.
+		// False when the main file is missing, or damaged with no security copy. The security copy
+		// alone is not tried.
 		return returnValue;
 	}
 

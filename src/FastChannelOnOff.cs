@@ -20,8 +20,9 @@ public class FastChannelOnOff : MonoBehaviour {
 		this.index = index;
 		indexText.text = (index+1).ToString();
 
-		// A value of 0 only sets the colour and leaves the toggle as it is.
+		// A value of 0 turns the toggle off, as 255 turns it on.
 		if (value == 0) {
+			toggle.isOn = false;
 			imageStatus.color = color0;
 			return;
 		}

@@ -209,10 +209,10 @@ public class FileBrowserMELROVO : MonoBehaviour {
         Array.Sort(m_files);
 
         //CHANGE THE SIZE OF THE PANEL
-        rect_Transform_go.sizeDelta = new Vector2(rect_Transform_go.sizeDelta.x,(((m_files.Length + m_nonMatchingFiles.Length)/max_Files_Per_Row)) * increment.y);
-        // The height above uses integer division, so a partial last row adds nothing: 9 files at 4
-        // per row give 2 rows, or 100 units at a 50 step. ChangeAnchored is invoked by name, so
-        // renaming it breaks this without a compile error.
+        rect_Transform_go.sizeDelta = new Vector2(rect_Transform_go.sizeDelta.x,Mathf.CeilToInt((float)(m_files.Length + m_nonMatchingFiles.Length)/max_Files_Per_Row) * increment.y);
+        // The height above counts a partial last row as a whole one: 9 files at 4 per row give 3
+        // rows, or 150 units at a 50 step. ChangeAnchored is invoked by name, so renaming it
+        // breaks this without a compile error.
         Invoke("ChangeAnchored",0.1f);
         
         //INITIALIZE VECTOR TO THE PROPER POSITION TO START TO BUILD THE BUTTONS

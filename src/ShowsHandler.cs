@@ -40,7 +40,9 @@ public class ShowsHandler : MonoBehaviour {
 	}
 
 	void LoadShow(string showName){
-		DataSavedManager.instance.LoadPersistentData (showName);
+		// A show that can't be read is not opened, so the previous show's data is not saved in it.
+		if (!DataSavedManager.instance.LoadPersistentData (showName))
+			return;
 		configurationsController.LoadData ();
 		cuesController.LoadData ();
 		crossfadeEventsController.LoadData ();

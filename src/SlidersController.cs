@@ -107,7 +107,9 @@ public class SlidersController : MonoBehaviour {
 		if (channel < 0)
 			channel = 0;
 
-		sliderItemsControllers[channel].SetValue(channelValueSlider.value);
+		// A channel past the last one, or outside the visible range, has no slider and is ignored.
+		if (channel < sliderItemsControllers.Length)
+			SetFastSliderValue(channel, channelValueSlider.value);
 	}
 
     /// <summary>

@@ -250,12 +250,12 @@ public class SubmasterChannelConfig : MonoBehaviour {
 					newValueMax [i] = Mathf.FloorToInt (Mathf.Max (newValueMax [i], submastersValues [j] [i] * sliders [j].value));
 					break;
 				case Type_SubmasterMixMode.add:
-					// Once any add-mode submaster exists, the add total is at least 1. The minus
+					// The add total never drops below 0, so a slider at 0 adds nothing. The minus
 					// total below behaves the same way.
-					newValueAdd [i] = Mathf.Max (1,newValueAdd [i] + submastersValues [j] [i] * sliders [j].value);
+					newValueAdd [i] = Mathf.Max (0,newValueAdd [i] + submastersValues [j] [i] * sliders [j].value);
 					break;
 				case Type_SubmasterMixMode.minus:
-					newValueMinus [i] = Mathf.Max (1,newValueMinus [i] + submastersValues [j] [i] * sliders [j].value);
+					newValueMinus [i] = Mathf.Max (0,newValueMinus [i] + submastersValues [j] [i] * sliders [j].value);
 					break;
 				}
 			}

@@ -22,7 +22,7 @@ public class showItemHandler : MonoBehaviour
 
 	public string GetPathToLoad()
 	{
-		return name.text;
+		return fullPathToLoad;
 	}
 
 	public void OnClick()

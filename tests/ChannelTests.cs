@@ -24,7 +24,7 @@ public class ChannelTests
 			Assert.Contains("Slider =0", console.Run("show Console/Faders/List/0"));
 
 			console.Run("Managers panico", "Console/FastOnOff AllTogglesOff");
-			Assert.Contains("#333333", console.Run("show Console/FastOnOff/List/2"));
+			Assert.Contains("#333333\n  Index \"3\"\n  Toggle off", console.Run("show Console/FastOnOff/List/2"));
 			console.Run("wait 0.2", "Managers LoadFull", "Console/FastOnOff AllTogglesOn");
 			Assert.Contains("#FFFF00\n  Index \"2\"\n  Toggle on", console.Run("show Console/FastOnOff/List/1"));
 		}

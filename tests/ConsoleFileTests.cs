@@ -77,6 +77,8 @@ public class ConsoleFileTests
 			console.Run("Console/Import LoadFileBrowser");
 			Transform files = console.Find("FileBrowser/Frame/Files").transform;
 			Assert.Equal(7, files.childCount);
+			// 7 files at 5 a row take 2 rows of 50.
+			Assert.Equal(100, files.GetComponent<RectTransform>().sizeDelta.y);
 			Vector2 first = files.GetChild(0).GetComponent<RectTransform>().anchoredPosition;
 			Vector2 second = files.GetChild(1).GetComponent<RectTransform>().anchoredPosition;
 			Vector2 sixth = files.GetChild(5).GetComponent<RectTransform>().anchoredPosition;

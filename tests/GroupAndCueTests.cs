@@ -75,9 +75,46 @@ public class GroupAndCueTests
 			Assert.Contains("Text \"1\"", pages);
 			Assert.Contains("Text \"51\"", pages);
 
+			// More saved than listed: a delete renumbers only the listed rows, and a new group
+			// keeps its own slot.
+			Assert.Equal("", console.Run("Console/Groups/List/0 RemoveButtonClicked"));
+			console.Run("set Console/Faders/List/0/Slider 123", "Console/Groups SaveConfiguration", "set Console/Faders/List/0/Slider 0");
+			console.Run("Console/Groups/List/49 ShowButtonClicked");
+			Assert.Contains("Slider =123", console.Run("show Console/Faders/List/0"));
+
 			console.Run("Console/Groups/Pages/List/1 OnClick");
 			Assert.Equal(1, console.Find("Console/Groups/List").transform.childCount);
 			Assert.Contains("Name \"GRUPO 51\"", console.Run("show Console/Groups/List"));
+			Assert.Equal("", console.Run("Console/Groups/List/0 RemoveButtonClicked"));
+			Assert.Equal(0, console.Find("Console/Groups/List").transform.childCount);
+			Assert.Equal(50, console.ShowFile("alpha").savedConfigurationsGroups.Count);
+		}
+	}
+
+	[Fact]
+	public void CuesOnEitherPageAreRemovedSavedAndAppendedByTheirSlot()
+	{
+		using (ConsoleSession console = new ConsoleSession())
+		{
+			console.NewShow("alpha");
+			for (int i = 0; i < 51; i++)
+				console.Run("Console/Cues SaveConfiguration");
+			console.Run("Console CheckBackAccepted", "Modal OkButtonPressed", "Shows/List/0 OnClick");
+			Assert.Equal("", console.Run("Console/Cues/List/0 RemoveButtonClicked"));
+			console.Run("set Console/Faders/List/0/Slider 45", "Console/Cues SaveConfiguration", "set Console/Faders/List/0/Slider 0");
+			console.Run("Console/Cues/List/49 ShowButtonClicked");
+			Assert.Contains("Slider =45", console.Run("show Console/Faders/List/0"));
+
+			console.Run("Managers SetCurrentScreen crossfade", "Console/Crossfade SetActive true");
+			console.Run("Console/Cues/Pages/List/1 OnClick", "Console/Cues ShowCUESAddToCrossfadeIcon");
+			console.Run("Console/Cues/List/0 AddToCrossfaderButtonClicked", "Console/Cues ConfigLoadAllCuesInCrosfaderButtonClicked");
+			Assert.Equal(2, console.Find("Console/Crossfade/Program").transform.childCount);
+			Assert.Matches("CUE 51\"[\\s\\S]*CUE 51\"", console.Run("show Console/Crossfade/Program"));
+
+			console.Run("Managers SetCurrentScreen directChannelManipulation");
+			Assert.Equal("", console.Run("Console/Cues/List/0 RemoveButtonClicked"));
+			Assert.Equal(0, console.Find("Console/Cues/List").transform.childCount);
+			Assert.Equal(50, console.ShowFile("alpha").savedConfigurationsCues.Count);
 		}
 	}
 

@@ -90,6 +90,13 @@ public class ShowsTests
 			console.Run("Shows/List/0 OnClick");
 			Assert.Contains("Name \"GRUPO 1\"", console.Run("show Console/Groups"));
 			Assert.Contains("Slider =77", console.Run("show Console/Faders/List/2"));
+
+			// With no security copy either, the show is not opened.
+			console.Run("Console CheckBackAccepted", "Modal OkButtonPressed");
+			File.WriteAllText(Path.Combine(console.DataFolder, "alpha.foca"), "damaged");
+			File.Delete(Path.Combine(console.DataFolder, "security", "alpha.foca"));
+			console.Run("Shows/List/0 OnClick");
+			Assert.Equal("Console is hidden\n", console.Run("show Console"));
 		}
 	}
 

@@ -25,6 +25,11 @@ public class SubmasterTests
 			console.Run("set Console/Submasters/Submaster1/Slider 0.5");
 			Assert.Contains("Slider =100", console.Run("show Console/Faders/List/0"));
 
+			// A submaster that adds, with its slider at 0, adds nothing.
+			console.Run("Console/Submasters ShowSliderPopUpConfiguration 0", "set Console/Submasters/Config/Mix/Add true", "Console/Submasters/Config SaveAndClose");
+			console.Run("set Console/Submasters/Submaster1/Slider 0");
+			Assert.Contains("Slider =0", console.Run("show Console/Faders/List/1"));
+
 			console.Run("Console/Submasters SetActive false", "set Console/Faders/List/0/Slider 30", "wait 0.1");
 			Assert.Contains("Slider =30", console.Run("show Console/Faders/List/0"));
 		}
