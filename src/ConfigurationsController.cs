@@ -56,16 +56,6 @@ public class ConfigurationsController : MonoBehaviour {
 		
 		CleanAll();
 		
-		int[] dataSaved;
-		if ( DataSavedManager.instance.GetConfigurationsAvailable() > 0 ) {
-			
-			dataSaved = DataSavedManager.instance.LoadSlidersConfiguration( 0 );     // just to get the number of channels to build
-		}
-		else {
-			
-			dataSaved = new int[0];                 // nothing saved, so 0 channels to build..
-		}
-		
 		// Only the first page is built. With 25 saved and a page size of 10, this builds 10
 		// buttons.
 		int MAX = Mathf.Min( DataSavedManager.instance.GetMaxGroupCuesListingInSheet(), DataSavedManager.instance.GetConfigurationsAvailable() );
@@ -119,17 +109,6 @@ public class ConfigurationsController : MonoBehaviour {
 		// The page buttons are kept, and only the entries are rebuilt.
 		CleanAll();
 
-		int[] dataSaved;
-		
-		if ( DataSavedManager.instance.GetConfigurationsAvailable() > 0 ) {
-			
-			dataSaved = DataSavedManager.instance.LoadSlidersConfiguration( 0 );     // just to get the number of channels to build
-		}
-		else {
-			
-			dataSaved = new int[0];                 // nothing saved, so 0 channels to build..
-		}
-		
 		int MAX = Mathf.Min( initialIndex + DataSavedManager.instance.GetMaxGroupCuesListingInSheet(), DataSavedManager.instance.GetConfigurationsAvailable() );
 		int cachedIndex = 0;
 		for ( int i = initialIndex; i < MAX; i++ ) {

@@ -130,7 +130,7 @@ public class CrossfadeEventsController : MonoBehaviour {
         
         AudioSystem.instance.PlaySound(0);
         
-		// Clearing first restarts both lists at zero, so indexCounter matches each cue's place.
+		// Clearing first restarts both lists at zero, so i matches each cue's place.
 		ClearCurrentDataCUESInProgram();		// clear the old one
 		Struct_CrossfadeData cfData = DataSavedManager.instance.GetAllSlidersCrossfadeData( index ); // get data
 		
@@ -139,7 +139,6 @@ public class CrossfadeEventsController : MonoBehaviour {
 		Debug.LogError( cfData.cuesData.Count );
 		
 		// For each, instantiate a new cue in the program list
-		int indexCounter = 0;
 		for ( int i = 0; i < cfData.cuesData.Count; i++ ) {
 
 			GameObject go = Instantiate<GameObject>( pfCues );
@@ -150,11 +149,10 @@ public class CrossfadeEventsController : MonoBehaviour {
 			ConfigurationIndexController cIndexController = go.GetComponent< ConfigurationIndexController >();
 			configurationIndexControllerCUE.Add( cIndexController );
 			
-			cIndexController.SetConfig( indexCounter, cfData.cuesData[i].configurationName, CrossfadeCUELoadButtonClicked, null, CrossfadeCUERemoveButtonClicked, null );
+			cIndexController.SetConfig( i, cfData.cuesData[i].configurationName, CrossfadeCUELoadButtonClicked, null, CrossfadeCUERemoveButtonClicked, null );
 			cIndexController.CueInCrossfadeList();
 			
 			listOfCuesInCurrentCrossfade.Add( cfData.cuesData[i].dataArrayValue );
-			indexCounter++;
 		}
 
 		CrossfadeProgramScrollRect.verticalNormalizedPosition = 0f;

@@ -55,16 +55,6 @@ public class CuesController : MonoBehaviour {
 
 		CleanAll();
 		
-		int[] dataSaved;
-		if ( DataSavedManager.instance.GetCUESAvailable() > 0 ) {
-			
-			dataSaved = DataSavedManager.instance.LoadSlidersCUE( 0 );     // just to get the number of channels to build
-		}
-		else {
-			
-			dataSaved = new int[0];                 // nothing saved, so 0 channels to build..
-		}
-
 		// Limit showing only
 		int MAX = Mathf.Min( DataSavedManager.instance.GetMaxGroupCuesListingInSheet(), DataSavedManager.instance.GetCUESAvailable() );
 		for ( int i = 0; i < MAX; i++ ) {
@@ -115,16 +105,6 @@ public class CuesController : MonoBehaviour {
 		// The page buttons are kept, and only the entries are rebuilt.
 		CleanAll();
 		
-		int[] dataSaved;
-		if ( DataSavedManager.instance.GetCUESAvailable() > 0 ) {
-			
-			dataSaved = DataSavedManager.instance.LoadSlidersCUE( 0 );     // just to get the number of channels to build
-		}
-		else {
-			
-			dataSaved = new int[0];                 // nothing saved, so 0 channels to build..
-		}
-
 		// Limit showing only
 		int MAX = Mathf.Min( initialIndex + DataSavedManager.instance.GetMaxGroupCuesListingInSheet(), DataSavedManager.instance.GetCUESAvailable() );
 		int cachedIndex = 0;

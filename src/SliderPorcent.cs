@@ -5,7 +5,7 @@ public class SliderPorcent : MonoBehaviour
 {
 	public Slider sl;
 	public Text porcent;
-	int scaledValue, percentValue,unusedValue;
+	int scaledValue, percentValue;
 
 	void Update()
 	{

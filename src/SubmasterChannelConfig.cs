@@ -104,7 +104,6 @@ public class SubmasterChannelConfig : MonoBehaviour {
 		switch (typeData) {
 		case Type_Data.group:
 
-			string groupName = DataSavedManager.instance.GetConfigurationName (index);
 			submastersValues [lastSubmasterIndex] = DataSavedManager.instance.LoadSlidersConfiguration (index);
 			dataLoaded [lastSubmasterIndex] = true;
 			submastersTypeDataSource [lastSubmasterIndex] = Type_Data.group;
@@ -114,7 +113,6 @@ public class SubmasterChannelConfig : MonoBehaviour {
 
 		case Type_Data.cue:
 
-			string CUEName = DataSavedManager.instance.GetCUEName (index);
 			submastersValues[lastSubmasterIndex] = DataSavedManager.instance.LoadSlidersCUE (index);
 			dataLoaded [lastSubmasterIndex] = true;
 			submastersTypeDataSource [lastSubmasterIndex] = Type_Data.cue;
