@@ -228,9 +228,9 @@ public class CrossfadeEventsController : MonoBehaviour {
         
         AudioSystem.instance.PlaySound(1);
         
-        ConfigurationIndexController go = configurationIndexControllerCUE[cueIndex];
+        ConfigurationIndexController cic = configurationIndexControllerCUE[cueIndex];
         configurationIndexControllerCUE.RemoveAt( cueIndex );
-        Destroy( go.gameObject );
+        Destroy( cic.gameObject );
 
         // The cues after it shift down by one and are renumbered, so their buttons pass the new
         // place.
