@@ -77,7 +77,7 @@ public class ConfigurationsController : MonoBehaviour {
 		
 		// One page button per started page. 25 saved over pages of 10 gives 3 buttons, starting at
 		// 0, 10 and 20. With nothing saved there are none.
-		int indexGroupsAmount = Mathf.CeilToInt( ( float )DataSavedManager.instance.GetConfigurationsAvailable() / ( float )DataSavedManager.instance.GetMaxGroupCuesListingInSheet() );
+		int indexGroupsAmount = Mathf.CeilToInt( ( float )DataSavedManager.instance.GetConfigurationsAvailable() / DataSavedManager.instance.GetMaxGroupCuesListingInSheet() );
 		
 		// The page buttons are shown only when there is more than one page.
 		if ( indexGroupsAmount > 1 ) {

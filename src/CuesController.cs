@@ -74,7 +74,7 @@ public class CuesController : MonoBehaviour {
 		}
 		
 		// code to divide into sections
-		int indexGroupsAmount = Mathf.CeilToInt( ( float )DataSavedManager.instance.GetCUESAvailable() / ( float )DataSavedManager.instance.GetMaxGroupCuesListingInSheet() );
+		int indexGroupsAmount = Mathf.CeilToInt( ( float )DataSavedManager.instance.GetCUESAvailable() / DataSavedManager.instance.GetMaxGroupCuesListingInSheet() );
 		
 		// The page buttons are shown only when there is more than one page.
 		if ( indexGroupsAmount > 1 ) {

@@ -33,10 +33,10 @@ public class DataSavedManager : MonoBehaviour {
 	public void Awake()
 	{
 		// Si la carpeta de seguridad no existe... se crea.
-		if (!Directory.Exists(Application.persistentDataPath + "/security" + "/"))
+		if (!Directory.Exists(Application.persistentDataPath + "/security/"))
 		{
 			// The backup folder must exist before SavePersistentData writes into it.
-			Directory.CreateDirectory(Application.persistentDataPath + "/security" + "/");
+			Directory.CreateDirectory(Application.persistentDataPath + "/security/");
 		}
 
 		instance = this;
@@ -46,9 +46,9 @@ public class DataSavedManager : MonoBehaviour {
 		//create defaults in case it doesn't exist
 		dataToSave = new Struct_DataToSave ();
 
-		dataToSave.savedConfigurationsGroups = new System.Collections.Generic.List<Struct_PersistentData>();
-		dataToSave.savedConfigurationsCues = new System.Collections.Generic.List<Struct_PersistentData>();
-		dataToSave.savedConfigurationCrossfade = new System.Collections.Generic.List<Struct_CrossfadeData>();
+		dataToSave.savedConfigurationsGroups = new List<Struct_PersistentData>();
+		dataToSave.savedConfigurationsCues = new List<Struct_PersistentData>();
+		dataToSave.savedConfigurationCrossfade = new List<Struct_CrossfadeData>();
 
 		// The default view shows all channels. Bottom is one-based and top is inclusive.
 		dataToSave.viewMaxChannelsBottom = 1;

@@ -6,7 +6,7 @@ public class ExportFilesHandler : MonoBehaviour {
 	public FileBrowserMELROVO filebrowser;
 
 	public void ShowFileBrowser(){
-		filebrowser.SaveFile ("Export to console file", Application.persistentDataPath, "consoleData.txt", null, new System.Action<string>(GetBrowserResult));
+		filebrowser.SaveFile ("Export to console file", Application.persistentDataPath, "consoleData.txt", null, GetBrowserResult);
 	}
 
 	public void GetBrowserResult(string filepath){

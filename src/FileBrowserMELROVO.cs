@@ -129,7 +129,7 @@ public class FileBrowserMELROVO : MonoBehaviour {
         m_currentDirectory = folder;
         directory.text = folder;
         name_File = defaultName;
-        transform.parent.transform.parent.gameObject.SetActive(true);
+        transform.parent.parent.gameObject.SetActive(true);
         Init(0);
     }
     
@@ -318,7 +318,7 @@ public class FileBrowserMELROVO : MonoBehaviour {
         // Init must have run first, since the button arrays are built there. The object hidden is
         // two levels above this one.
         DestroyButtons();
-        transform.parent.transform.parent.gameObject.SetActive(false);
+        transform.parent.parent.gameObject.SetActive(false);
         onDone(string.Empty);
     }
     
@@ -343,7 +343,7 @@ public class FileBrowserMELROVO : MonoBehaviour {
             break;
         }
         DestroyButtons();
-        transform.parent.transform.parent.gameObject.SetActive(false);
+        transform.parent.parent.gameObject.SetActive(false);
         onDone(Path.Combine(m_currentDirectory, name_File));
     }
     
@@ -369,7 +369,7 @@ public class FileBrowserMELROVO : MonoBehaviour {
         }
         foreach(Button bt in m_nonMatchingFilesWithImages)
         {
-            Destroy(bt.gameObject.gameObject);
+            Destroy(bt.gameObject);
         }
     }
 

@@ -21,7 +21,7 @@ public class ImportFilesHandler : MonoBehaviour {
 	}
 
 	public void LoadFileBrowser(){
-		fileBrowser.OpenFile ("Import from console file", Application.persistentDataPath, null, new System.Action<string>(GetBrowserResult));
+		fileBrowser.OpenFile ("Import from console file", Application.persistentDataPath, null, GetBrowserResult);
 	}
 
 	public void GetBrowserResult(string filepath){

@@ -83,7 +83,7 @@ public class SlidersController : MonoBehaviour {
 			go.transform.SetParent (tfContainer);
 
 			sliderItemsControllers [i] = go.GetComponent<SliderItemController> ();
-			sliderItemsControllers [i].SetConfig (i, (i + 1).ToString ().PadLeft (1, '0'), SliderValueModified, (float)valuesSaved [i]);
+			sliderItemsControllers [i].SetConfig (i, (i + 1).ToString ().PadLeft (1, '0'), SliderValueModified, valuesSaved [i]);
 
             // SetParent keeps world scale by default, so the local scale is reset to avoid
             // inheriting the canvas scale.
