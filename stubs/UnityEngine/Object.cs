@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: not the engine, only the members this project calls.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -15,21 +16,12 @@ namespace UnityEngine
 		/// Copies the object with its children and components. References that point inside the
 		/// copied object point to the copy's own parts.
 		/// </summary>
-		public static GameObject Instantiate(GameObject original)
-		{
-			return ObjectCopier.Copy(original, null);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			if (original is GameObject gameObject)
-			{
-				return (T)(Object)ObjectCopier.Copy(gameObject, null);
-			}
-			Component component = (Component)(Object)original;
-			System.Collections.Generic.Dictionary<Object, Object> copies = new System.Collections.Generic.Dictionary<Object, Object>();
-			ObjectCopier.Copy(component.gameObject, copies);
-			return (T)copies[component];
+			GameObject gameObject = original as GameObject ?? ((Component)(Object)original).gameObject;
+			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+			ObjectCopier.Copy(gameObject, copies);
+			return (T)copies[original];
 		}
 
 		/// <summary>

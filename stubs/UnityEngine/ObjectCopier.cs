@@ -19,8 +19,6 @@ namespace UnityEngine
 		/// </summary>
 		internal static GameObject Copy(GameObject original, Dictionary<Object, Object> copies)
 		{
-			if (copies == null)
-				copies = new Dictionary<Object, Object>();
 			GameObject copy = Build(original, copies);
 			copy.name = original.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in copies)
