@@ -126,14 +126,15 @@ public class SceneBuilder
 		GameObject submasters = Node("Submasters", console, false);
 		SubmasterChannelConfig submasterConfig = submasters.AddComponent<SubmasterChannelConfig>();
 		submasterConfig.numSubmasters = 6;
-		submasterConfig.sliders = new Slider[6];
-		submasterConfig.buttonsMaxIcons = new GameObject[6];
-		submasterConfig.buttonsAddIcons = new GameObject[6];
-		submasterConfig.buttonsMinusIcons = new GameObject[6];
-		submasterConfig.buttonsKeepIcons = new GameObject[6];
-		submasterConfig.buttonsSingleIcons = new GameObject[6];
-		submasterConfig.buttonsMultiIcons = new GameObject[6];
-		for (int i = 0; i < 6; i++)
+		int submasterCount = submasterConfig.numSubmasters;
+		submasterConfig.sliders = new Slider[submasterCount];
+		submasterConfig.buttonsMaxIcons = new GameObject[submasterCount];
+		submasterConfig.buttonsAddIcons = new GameObject[submasterCount];
+		submasterConfig.buttonsMinusIcons = new GameObject[submasterCount];
+		submasterConfig.buttonsKeepIcons = new GameObject[submasterCount];
+		submasterConfig.buttonsSingleIcons = new GameObject[submasterCount];
+		submasterConfig.buttonsMultiIcons = new GameObject[submasterCount];
+		for (int i = 0; i < submasterCount; i++)
 		{
 			GameObject submaster = Node("Submaster" + (i + 1), submasters);
 			submasterConfig.sliders[i] = Range("Slider", submaster, 0, 1, false);
